@@ -27,7 +27,7 @@ public class Baby : MonoBehaviour
 		tintID = tint;
 
         // Choose type of animal
-        string type = GameManager.GetInstance().dataManager.PlayerAnimals[babyID];
+        string type = AnimalFactory.GetAnimalBehavior(GameManager.GetInstance().dataManager.PlayerAnimals[babyID]).ANIMAL_TYPE;
         // Create sprite and parent it to our object
         GameObject animal = (GameObject)Instantiate(Resources.Load("Sprites/" + type + "Sprite"));
         animal.transform.parent = this.transform;

@@ -89,6 +89,13 @@ public class GameTests
 		Assert.Equal(new Color(1.0f, 0.3f, 0.3f), Animal(repeat).GetComponent<tk2dSprite>().color);
 		Assert.Equal("ParrotDown", Clip(GetPlayer(3)));
 		Assert.Equal(new Color(1.0f, 1.0f, 1.0f), Animal(GetPlayer(3)).GetComponent<tk2dSprite>().color);
+
+		// A baby for the empty slot falls back to the rabbit, as a player does
+		GameObject spare = new GameObject("Baby2");
+		new GameObject("FoodMeter").AddComponent<tk2dSprite>().transform.parent = spare.transform;
+		Baby unchosen = spare.AddComponent<Baby>();
+		unchosen.Initialize(1, 0);
+		Assert.Equal("RabbitDown", Clip(unchosen));
 	}
 
 	[Fact]
