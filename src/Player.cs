@@ -197,7 +197,7 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public void UpdateSprite()
 	{
-        float degrees = 57.29578f * angle;
+        float degrees = Mathf.Rad2Deg * angle;
         string dashString = isDashing() ? "Dash" : string.Empty;
 
 		// Update sprite frame based on angle (degrees)
